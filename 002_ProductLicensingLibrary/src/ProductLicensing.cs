@@ -316,7 +316,7 @@ namespace ProductLicensingLibrary
         private string LogError(string message)
         {
             m_ErrMessage = message;
-            File.AppendAllText(m_LogFilePath + m_LogFileName, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + m_productName + ": " + message + Environment.NewLine);
+            File.AppendAllText(Path.Combine(m_LogFilePath, m_LogFileName), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + m_productName + ": " + message + Environment.NewLine);
             return message;
         }
         //=====================================================
