@@ -1226,8 +1226,17 @@ namespace eBridgeActivation
 
             if (System.IO.File.Exists(logFile))
             {
-                // Process.Start opens the log with the program associated with .txt files.
-                Process.Start(logFile);
+                // Process.Start opens the log with the program associated with .txt files. Mono
+                // finds the desktop's opener for a document but does not start it, so there the
+                // opener is started by name.
+                if (Type.GetType("Mono.Runtime") == null)
+                {
+                    Process.Start(logFile);
+                }
+                else
+                {
+                    Process.Start("xdg-open", "\"" + Path.GetFullPath(logFile) + "\"");
+                }
             }
             else
             {

@@ -108,8 +108,9 @@ namespace eBridgeActivation.Tests
                 }
                 timer.Dispose();
                 object owner = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                Get<ComboBox>(owner, "fileNameComboBox").Text = fileName;
-                Get<Button>(owner, "openSaveButton").PerformClick();
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = fileName;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(owner)).PerformClick();
             };
             timer.Start();
         }
