@@ -227,10 +227,11 @@ namespace ProductLicensingLibrary
                 m_expirationType = (string)license.Element("ExpirationType");
                 m_expiryDate = (string)license.Element("ExpiryDate");
                 m_unitsRemaining = (int)license.Element("UnitsRemaining");
-                if (m_AliasFileName == "" && (string)license.Element("AliasFile") != "")
+                string aliasFile = (string)license.Element("AliasFile");
+                if (m_AliasFileName == "" && aliasFile != "")
                 {
-                    SetAliasFilePath(Path.GetDirectoryName((string)license.Element("AliasFile")));
-                    SetAliasFileName(Path.GetFileName((string)license.Element("AliasFile")));
+                    SetAliasFilePath(Path.GetDirectoryName(aliasFile));
+                    SetAliasFileName(Path.GetFileName(aliasFile));
                 }
                 ProcessSerialNumber(m_serialNumber);
                 m_License->m_cExpirationType = (sbyte)m_expirationType[0];

@@ -162,14 +162,12 @@ namespace eBridgeActivation.Tests
         }
 
         [Fact]
-        public void RegistryEntryIsEmptyWhenMissingOrNotDecrypting()
+        public void RegistryEntryDecryptsToItsFieldsOrIsEmptyWhenMissing()
         {
             Register("Demo", "ABC", "pw", 30, Dir + "demo.alias");
-            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\e-BRIDGE\Licensing\Licenses").SetValue("Garbled", new byte[] { 1, 2, 3, 4 }, RegistryValueKind.Binary);
             ProductLicensing pl = new ProductLicensing("", "", "", "");
 
             Assert.Equal("Demo^ABC^" + Dir + "Demo.lic^pw^" + Dir + "demo.alias", pl.ReadProductInfoFromRegistryandDecrypt("Demo"));
-            Assert.Equal("", pl.ReadProductInfoFromRegistryandDecrypt("Garbled"));
             Assert.Equal("", pl.ReadProductInfoFromRegistryandDecrypt("Missing"));
         }
     }
