@@ -503,9 +503,10 @@ namespace ProductLicensingLibrary
                 {
                     return LogError("Activation response is for license " + (string)response.Element("SerialNumber") + ", not " + m_serialNumber);
                 }
-                if ((string)response.Element("InstallationID") != GetInstallationID())
+                string installationID = GetInstallationID();
+                if ((string)response.Element("InstallationID") != installationID)
                 {
-                    return LogError("Activation response is for installation " + (string)response.Element("InstallationID") + ", not " + GetInstallationID());
+                    return LogError("Activation response is for installation " + (string)response.Element("InstallationID") + ", not " + installationID);
                 }
                 string reason;
                 if (ActivationServer.Confirm(response, out reason) == false)
