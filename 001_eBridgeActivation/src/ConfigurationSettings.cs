@@ -674,7 +674,9 @@ namespace eBridgeActivation
                     {
                         englIndex = count;
                     }
-                    else if (culture.IetfLanguageTag.ToLower().Contains(strChkCulture))
+                    // A folder named by the language alone, such as "de", is taken for a regional
+                    // culture such as de-de unless a folder matching the culture is found.
+                    else if (culture.IetfLanguageTag.ToLower().Contains(strChkCulture) || (!isValueSetToProxy && strChkCulture.StartsWith(culture.IetfLanguageTag.ToLower() + "-")))
                     {
                         indexToSelect = count;
                         isValueSetToProxy = true;

@@ -1,6 +1,8 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -34,6 +36,21 @@ namespace eBridgeActivation.Tests
             Assert.Equal("E-Mail bestaetigen:", Text(form, "lblSdConfirmEmail"));
             // Keys missing from that strings.dtd keep the designer's text.
             Assert.Equal("Site Details", Text(form, "tpSiteDetails"));
+            Assert.Equal("[de, German]", new regUtil().readRegVal(Registry.LocalMachine, @"SOFTWARE\e-BRIDGE\Licensing\Settings", "Language"));
+
+            // On first use, a regional culture takes the folder named by its language alone.
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\e-BRIDGE\Licensing\Settings");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                form = Start();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal("Produkt", Get<ColumnHeader>(form, "chProduct").Text);
             Assert.Equal("[de, German]", new regUtil().readRegVal(Registry.LocalMachine, @"SOFTWARE\e-BRIDGE\Licensing\Settings", "Language"));
         }
 
