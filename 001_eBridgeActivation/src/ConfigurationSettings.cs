@@ -184,7 +184,7 @@ namespace eBridgeActivation
                         // value.
                         char[] charsToTrim = { '<', '>', '"'};
 
-                        System.IO.StreamReader objReader = new System.IO.StreamReader(strFileName);
+                        using (System.IO.StreamReader objReader = new System.IO.StreamReader(strFileName))
                         // Every line is tested against every tag by substring, so a line whose tag
                         // merely begins with a known tag also matches it. Only the language tag
                         // excludes longer names that continue with '_'. If a tag appears on
@@ -343,7 +343,6 @@ namespace eBridgeActivation
                                 }
                             }
                         }
-                        objReader.Close();
                     }
                 }
 
@@ -417,7 +416,7 @@ namespace eBridgeActivation
                         string strInputLine = "", strInputString = "", strTag = "", strValue = "";
                         char[] charsToTrim = { '<', '>', '"' };
 
-                        System.IO.StreamReader objReader = new System.IO.StreamReader(strFileName);
+                        using (System.IO.StreamReader objReader = new System.IO.StreamReader(strFileName))
                         while (!objReader.EndOfStream)
                         {
                             strInputLine = "";
@@ -563,7 +562,6 @@ namespace eBridgeActivation
                                 }
                             }
                         }
-                        objReader.Close();
                     }
                 }
 

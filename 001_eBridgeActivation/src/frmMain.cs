@@ -143,7 +143,7 @@ namespace eBridgeActivation
                             string tmpStr2 = "";
                             string tmpStr3 = "";
                             char[] trimChars = { '<', '>', '\"' };
-                            StreamReader sr = new StreamReader(myPath);
+                            using (StreamReader sr = new StreamReader(myPath))
                             while (sr.EndOfStream != true)
                             {
                                 rowStr = "";
@@ -549,7 +549,6 @@ namespace eBridgeActivation
                                     }
                                 }
                             }
-                            sr.Close();
                         }
                         catch (Exception ex)
                         {
@@ -1030,7 +1029,7 @@ namespace eBridgeActivation
                         string rowStr = "";
 
                         char[] trimChars = { '<', '>', '\"' };
-                        StreamReader sr = new StreamReader(myPath);
+                        using (StreamReader sr = new StreamReader(myPath))
                         while (sr.EndOfStream != true)
                         {
                             rowStr = "";
@@ -1058,7 +1057,6 @@ namespace eBridgeActivation
                                 }
                             }
                         }
-                        sr.Close();
                     }
                 }
             }
