@@ -1479,7 +1479,7 @@ namespace eBridgeActivation
         }
 
         /// <summary>
-        /// Rebuilds lvProducts and allDetails together from the licence subkeys in the registry.
+        /// Rebuilds lvProducts and allDetails together from the licence values in the registry.
         /// Row i of the list and allDetails[i] describe the same product. productCount tracks that
         /// index and grows only when a row is added. The previously selected index is reloaded
         /// afterwards, but the row itself is not reselected.
@@ -1489,11 +1489,11 @@ namespace eBridgeActivation
             int index = 0;
             try
             {
-                ListView.SelectedListViewItemCollection listIndex = lvProducts.SelectedItems;
-                if (listIndex.Count > 0)
+                ListView.SelectedListViewItemCollection selectedItems = lvProducts.SelectedItems;
+                if (selectedItems.Count > 0)
                 {
                     // The index is read before Items.Clear, which empties the selection.
-                    index = listIndex[0].Index;
+                    index = selectedItems[0].Index;
                 }
 
                 lvProducts.Items.Clear();
@@ -1503,8 +1503,8 @@ namespace eBridgeActivation
                 RegistryKey regLM = Registry.LocalMachine;
                 string softKeys = @"SOFTWARE\e-BRIDGE\Licensing\Licenses";
                 int productCount = 0;
-                string[] subKeys = rg.readKeyValues(regLM, softKeys);
-                foreach (string licProduct in subKeys)
+                string[] licProducts = rg.readKeyValues(regLM, softKeys);
+                foreach (string licProduct in licProducts)
                 {
                     if (licProduct.Length > 0)
                     {
@@ -1610,18 +1610,18 @@ namespace eBridgeActivation
                                 string expired = getLocalisedString("IDS_EBL_LIC_PL_LICENSE_EXPIRED", "Expired");
                                 string licensed = getLocalisedString("IDS_EBL_LIC_LICSTATE_LICENSED", "Licensed");
                                 string unLicensed = getLocalisedString("IDS_EBL_LIC_UNLICENSED", "Unlicensed");
-                                string daysRemain = getLocalisedString("IDS_EBL_LIC_TIME_LOCKED", "Time Locked");
+                                string timeLocked = getLocalisedString("IDS_EBL_LIC_TIME_LOCKED", "Time Locked");
                                 string remainDate = getLocalisedString("IDS_EBL_LIC_REMAIN_DATE", "Expiry Date is: ");
                                 string daysRemains = getLocalisedString("IDS_EBL_LIC_TRIAL_REMAIN", "days remaining");
 
                                 if (pl.IsExpired() == true)
                                 {
-                                    lvList.SubItems.Add(daysRemain);
+                                    lvList.SubItems.Add(timeLocked);
                                     lvList.SubItems.Add(expired);
                                 }
                                 else if (pl.IsValid() == true)
                                 {
-                                    lvList.SubItems.Add(daysRemain);
+                                    lvList.SubItems.Add(timeLocked);
                                     string daysRemaining = pl.GetDaysRemaining().ToString();
                                     string expiryDate = pl.GetExpiry();
                                     if (remainDate != "" && daysRemains != "")
@@ -1853,11 +1853,11 @@ namespace eBridgeActivation
         {
             try
             {
-                ListView.SelectedListViewItemCollection listIndex = lvProducts.SelectedItems;
-                if (listIndex.Count > 0)
+                ListView.SelectedListViewItemCollection selectedItems = lvProducts.SelectedItems;
+                if (selectedItems.Count > 0)
                 {
 
-                    loadLicenseDetails(listIndex[0].Index);
+                    loadLicenseDetails(selectedItems[0].Index);
                 }
                 else
                 {
