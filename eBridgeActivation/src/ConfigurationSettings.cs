@@ -585,7 +585,7 @@ namespace eBridgeActivation
                 int indexToSelect = 0;
                 int englIndex = 0;
                 int count = 0;
-                bool isValueSetToProxy = false;
+                bool isCultureMatched = false;
                 string strChkCulture = "";
 
                 //... 1. The current culture as defined by the application is picked (check that the resource files for the
@@ -629,12 +629,12 @@ namespace eBridgeActivation
 
                 // This throws DirectoryNotFoundException when the languages folder is absent. The
                 // catch shows the message, and the combobox is left without items.
-                string[] Langdictionary = Directory.GetDirectories(strLangPath);
-                foreach (string language in Langdictionary)
+                string[] langFolders = Directory.GetDirectories(strLangPath);
+                foreach (string language in langFolders)
                 {
                     //... obtain sub f|older is tehe culture name (refer above strLangPath)
-                    string[] Langfolder = language.Split(Path.DirectorySeparatorChar);
-                    string strCulture = Langfolder.Last();
+                    string[] folderParts = language.Split(Path.DirectorySeparatorChar);
+                    string strCulture = folderParts.Last();
                     //... the issue of No (Norway being selected due to string contains method). Pick direct name instead of no
                     if(strCulture.Equals("no-no"))
                     {
@@ -674,37 +674,37 @@ namespace eBridgeActivation
                     }
                     // A folder named by the language alone, such as "de", is taken for a regional
                     // culture such as de-de unless a folder matching the culture is found.
-                    else if (culture.IetfLanguageTag.ToLower().Contains(strChkCulture) || (!isValueSetToProxy && strChkCulture.StartsWith(culture.IetfLanguageTag.ToLower() + "-")))
+                    else if (culture.IetfLanguageTag.ToLower().Contains(strChkCulture) || (!isCultureMatched && strChkCulture.StartsWith(culture.IetfLanguageTag.ToLower() + "-")))
                     {
                         indexToSelect = count;
-                        isValueSetToProxy = true;
+                        isCultureMatched = true;
                     }
                     else if (culture.IetfLanguageTag.ToLower().Contains("no") && strChkCulture.Contains("no-no"))
                     {
                         indexToSelect = count;
-                        isValueSetToProxy = true;
+                        isCultureMatched = true;
                     }
                     else if ((culture.IetfLanguageTag.ToLower().Contains("ja") && strChkCulture.Contains("ja-jp"))) //...added due to the language above
                     {
                         indexToSelect = count;
-                        isValueSetToProxy = true;
+                        isCultureMatched = true;
                     }
                     else if (culture.IetfLanguageTag.ToLower().Contains("zh") && strChkCulture.Contains("zh")) //...added due to SEA/also for china/taiwan
                     {
                         if (strChkCulture.Contains("zh-hk") && (culture.IetfLanguageTag.ToLower().Contains("zh-tw")))
                         {
                             indexToSelect = count;
-                            isValueSetToProxy = true;
+                            isCultureMatched = true;
                         }
                         else if(strChkCulture.Contains("zh-mo") && (culture.IetfLanguageTag.ToLower().Contains("zh-tw")))
                         {
                             indexToSelect = count;
-                            isValueSetToProxy = true;
+                            isCultureMatched = true;
                         }
                         else if(strChkCulture.Contains("zh-sg") && (culture.IetfLanguageTag.ToLower().Contains("zh-cn")))
                         {
                             indexToSelect = count;
-                            isValueSetToProxy = true;
+                            isCultureMatched = true;
                         }
                     }
                     count++;
@@ -722,7 +722,7 @@ namespace eBridgeActivation
                 // With no match, the English folder is selected. englIndex starts at 0, so with no
                 // English folder the first entry is chosen. An empty list makes SelectedIndex = 0
                 // throw, which is caught below.
-                if (isValueSetToProxy)
+                if (isCultureMatched)
                 {
                     cmbLanguage.SelectedIndex = indexToSelect;
                 }
